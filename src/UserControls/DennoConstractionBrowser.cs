@@ -39,7 +39,7 @@ namespace BpDownloader.UserControls
                 {
                     if (this.team.Status != TeamFolderStatus.Structed)
                     {
-                        if (this.team.Status == TeamFolderStatus.UnStruct || this.team.Status == TeamFolderStatus.Structing)
+                        if (this.team.Status == TeamFolderStatus.None || this.team.Status == TeamFolderStatus.Structing)
                         {
                             isHidden = true;
                         }

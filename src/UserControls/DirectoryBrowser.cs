@@ -53,7 +53,7 @@ namespace BpDownloader.UserControls
                 {
                     Team team = (Team)Directory;
                     // Statuses other than these and Retry leave the label unchanged.
-                    if (team.Status == TeamFolderStatus.UnStruct || team.Status == TeamFolderStatus.Structing)
+                    if (team.Status == TeamFolderStatus.None || team.Status == TeamFolderStatus.Structing)
                     {
                         labelInfo.Text = Resources.ListViewInfoConnecting;
                     }

@@ -1,5 +1,4 @@
 using BpDownloader.Commons;
-using BpDownloader.Commons.BpLogger;
 using BpDownloader.Commons.Request;
 using BpDownloader.Forms.Download.FileDownload;
 using BpDownloader.Models.Download;
@@ -7,7 +6,6 @@ using BpDownloader.Models.Download.Actions;
 using BpDownloader.Models.Download.Job;
 using BpDownloader.Models.Download.Job.Progress;
 using BpDownloader.Models.Download.Job.Result;
-using BpDownloader.Models.Download.SpeedLimiter;
 using BpDownloader.Models.FileSystem.Directories;
 using BpDownloader.Models.FileSystem.Files;
 using BpDownloader.Properties;

@@ -1,5 +1,4 @@
 using BpDownloader.Commons;
-using BpDownloader.Commons.BpLogger;
 using BpDownloader.Commons.Request;
 using BpDownloader.Models.Download.Job;
 using BpDownloader.Forms.Progress;

@@ -5,7 +5,6 @@ using BpDownloader.Commons.Request;
 using BpDownloader.Forms.Login;
 using BpDownloader.Forms.Progress;
 using BpDownloader.Forms.Validate;
-using BpDownloader.Models.Download.FileSystem;
 using BpDownloader.Models.Download.Job.Settings;
 using BpDownloader.Models.FileSystem.Directories;
 using BpDownloader.UserControls;

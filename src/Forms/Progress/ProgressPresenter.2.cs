@@ -2,8 +2,6 @@ using System;
 using BpDownloader.Models.Download.Job;
 using BpDownloader.Models.Download.Job.Progress;
 using BpDownloader.Models.Download.Job.Result;
-using BpDownloader.Models.Download.Job.Url.User;
-using BpDownloader.Models.Download.Url.Info;
 using BpDownloader.Properties;
 
 namespace BpDownloader.Forms.Progress {

@@ -142,7 +142,7 @@ namespace BpDownloader.Forms.Progress
             {
                 foreach (string file in fileDir)
                 {
-                    if (((File.GetAttributes(file) & FileAttributes.Hidden) != FileAttributes.Hidden))
+                    if (((System.IO.File.GetAttributes(file) & FileAttributes.Hidden) != FileAttributes.Hidden))
                     {
                         return file;
                     }

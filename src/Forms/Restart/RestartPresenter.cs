@@ -62,7 +62,7 @@ namespace BpDownloader.Forms.Restart
             {
                 // Selecting a folder changes the process current directory, so relative paths
                 // elsewhere resolve against it.
-                Directory.SetCurrentDirectory(dialog.SelectedPath);
+                System.IO.Directory.SetCurrentDirectory(dialog.SelectedPath);
                 view.CurrentPath = dialog.SelectedPath;
             }
         }

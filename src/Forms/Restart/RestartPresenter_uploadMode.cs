@@ -63,7 +63,7 @@ namespace BpDownloader.Forms.Restart
             {
                 // Also changes the process-wide current directory, not just the field shown in the
                 // view.
-                Directory.SetCurrentDirectory(dialog.SelectedPath);
+                System.IO.Directory.SetCurrentDirectory(dialog.SelectedPath);
                 view.CurrentPath = dialog.SelectedPath;
             }
         }

@@ -44,7 +44,7 @@ namespace BpDownloader.Forms.Result
         private string ConvertFaildReason(ActionResultKind reason)
         {
             // Success yields an empty reason so successful rows show no error text.
-            if (reason == ActionResultKind.SUCCSESS)
+            if (reason == ActionResultKind.OK)
             {
                 return "";
             }
@@ -81,7 +81,7 @@ namespace BpDownloader.Forms.Result
         {
             // The branches mirror ConvertFaildReason so each row's reason and remedy describe the
             // same kind.
-            if (reason == ActionResultKind.SUCCSESS)
+            if (reason == ActionResultKind.OK)
             {
                 return "";
             }

@@ -1,4 +1,3 @@
-using BpDownloader.Exceptions;
 using BpDownloader.Models.FileSystem.Directories;
 using BpDownloader.UserControls;
 

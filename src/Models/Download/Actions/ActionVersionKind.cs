@@ -5,7 +5,7 @@ namespace BpDownloader.Models.Download.Actions
     /// </summary>
     public enum ActionVersionKind
     {
-        NEW,
+        CREATE,
         MISSING,
         LATEST,
         UPDATE,

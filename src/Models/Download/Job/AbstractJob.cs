@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using BpDownloader.Models.Download.Job.Settings;
 using System.Xml.Serialization;
 using BpDownloader.Commons;
-using BpDownloader.Models.Download.Events;
 using System.IO;
 using BpDownloader.Commons.Request;
 using BpDownloader.Models.FileSystem.Directories;

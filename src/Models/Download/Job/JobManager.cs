@@ -4,13 +4,11 @@ using BpDownloader.Models.Download.Actions.Commands;
 using BpDownloader.Models.Download.Actions.Progress;
 using BpDownloader.Models.Download.Actions.Result;
 using BpDownloader.Models.Download.Unit;
-using BpDownloader.Models.WebContents.Espies.States;
 using System;
 using System.Collections.Generic;
 using BpDownloader.Models.Download.Job.Progress;
 using BpDownloader.Models.Download.Job.Result;
 using Console = System.Console;
-using BpDownloader.Commons.Native;
 
 namespace BpDownloader.Models.Download.Job {
 	/// <summary>
@@ -191,7 +189,7 @@ namespace BpDownloader.Models.Download.Job {
             }
 
             //成功時 : 次のアクションに処理を移行する。
-            if (commandResult == CommandResultKind.NEXT)
+            if (commandResult == CommandResultKind.OK)
             {
                 switch (resourceResult.Resource.VersionKind)
                 {

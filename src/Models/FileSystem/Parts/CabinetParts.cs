@@ -1,5 +1,6 @@
 using BpDownloader.Models.FileSystem.Directories;
 using BpDownloader.Models.FileSystem.Items;
+using BpDownloader.Models.FileSystem.Files;
 using System.Collections.Generic;
 
 namespace BpDownloader.Models.FileSystem.Parts

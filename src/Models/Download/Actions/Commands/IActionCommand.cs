@@ -1,9 +1,6 @@
 using System.Windows.Forms;
 using BpDownloader.Commons.Request;
-using BpDownloader.Commons.Util;
-using BpDownloader.Commons.Util.IO;
 using BpDownloader.Models.Download.Actions.Commands.Receivers;
-using BpDownloader.Models.Download.Actions.Devices;
 using BpDownloader.Models.Download.Actions.Result;
 
 namespace BpDownloader.Models.Download.Actions.Commands

@@ -1,8 +1,6 @@
 using System.Net.Http;
 using System.Windows;
 using BpDownloader.Commons.Request;
-using BpDownloader.Commons.Util.Calculation;
-using BpDownloader.Commons.Util.IO;
 using BpDownloader.Models.Download.Unit;
 
 namespace BpDownloader.Models.Download.Actions.Commands.Receivers
