@@ -78,11 +78,11 @@ namespace BpDownloader.XmlMarshaller
             foreach (XmlNode folderNode in parentNode.SelectNodes("folder"))
             {
                 Folder folder = new Folder(folderNode);
-                //X
+                folder.TeamId = this.teamId;
                 parent.AddChild(folder);
 
                 // 子フォルダを再帰的に追加
-                //Y
+                AddFolders(folder, folderNode);
 
                 foreach (XmlNode fileNode in folderNode.SelectNodes("file"))
                 {

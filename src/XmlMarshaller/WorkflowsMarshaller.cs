@@ -97,7 +97,7 @@ namespace BpDownloader.XmlMarshaller
             {
                 // 添付ファイルは登録単位のIDを申請IDとして持つ
                 WfAttachedFile attached = new WfAttachedFile(attachedNode, entry.Id);
-                //X
+                attached.TeamId = this.teamId;
                 entry.AddChild(attached);
             }
             return entry;
