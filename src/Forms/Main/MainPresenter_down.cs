@@ -197,11 +197,13 @@ namespace BpDownloader.Forms.Main
                     // The progress view opens before the job starts, so the JobStarted and
                     // progress events have a view to update.
                     OpenProgressView();
-                    await new FileJob(
+                    FileJob fileJob = new FileJob(
                         downloadView.CurrentPath,
                         downloadView.Settings,
-                        file)
-                        .Start(jobManager, request.Resource);
+                        file);
+                    //レジューム用情報の保存
+                    SuspendFileManager.Save(new SuspendFile(fileJob));
+                    await fileJob.Start(jobManager, request.Resource);
                 }
                 catch (System.IO.IOException ex)
                 {
@@ -255,6 +257,7 @@ namespace BpDownloader.Forms.Main
                     var actions = new List<AbstractAction>();
                     var teamId = BpApplication.LoginMember.Teams.IndexOf(
                         new Team(currentJob.GetSettings().Team.Id));
+                    currentJob.SyncTeamData(BpApplication.LoginMember.Teams[teamId]);
                     // Start is not awaited here, so only failures thrown synchronously reach the
                     // catch blocks below.
                     currentJob.Start(jobManager, request.Resource);

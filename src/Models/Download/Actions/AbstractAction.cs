@@ -111,11 +111,11 @@ namespace BpDownloader.Models.Download.Actions
         }
 
         /// <summary>
-        /// 保存先のディレクトリパスを取得します.
+        /// 保存先のディレクトリパスを区切り文字で終わる形で取得します.
         /// </summary>
         public string GetDirectoryPath()
         {
-            return this.CurrentPath + "\\" + this.DirectoryPath;
+            return this.CurrentPath + "\\" + this.DirectoryPath + "\\";
         }
 
         /// <summary>
