@@ -11,7 +11,7 @@ namespace BpDownloader
     {
         /// <summary>
         /// アプリケーションのメイン エントリ ポイントです.
-        /// 引数 download でダウンロード画面, upload &lt;フォルダ&gt; でアップロード画面を開きます.
+        /// 引数 download でダウンロード画面, upload &lt;フォルダ&gt; でアップロード画面, 引数なしでメイン画面を開きます.
         /// </summary>
         [STAThread]
         static void Main(string[] args)
@@ -33,6 +33,10 @@ namespace BpDownloader
             else if (mode == "upload")
             {
                 Application.Run(new MainView_upload());
+            }
+            else
+            {
+                Application.Run(new MainView());
             }
         }
     }

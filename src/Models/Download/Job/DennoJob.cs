@@ -113,8 +113,8 @@ namespace BpDownloader.Models.Download.Job
 
         private static bool IsInsideFolder(string baseDir, string path)
         {
-            var root = System.IO.Path.GetFullPath(baseDir).TrimEnd('\\') + "\\";
-            var full = System.IO.Path.GetFullPath(path).TrimEnd('\\') + "\\";
+            var root = System.IO.Path.GetFullPath(baseDir).TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar;
+            var full = System.IO.Path.GetFullPath(path).TrimEnd('\\', '/') + System.IO.Path.DirectorySeparatorChar;
             return full.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         }
 

@@ -433,7 +433,11 @@ namespace BpDownloader.Models.Download.Job {
             {
                 throw new IOException("書類目録作成ツールを実行できませんでした。\n書類目録作成ツールがチームのフォルダに存在しません。書類目録作成を中断します。");
             }
-            Process.Start(filelistDir + "\\" + this.fileName);
+            // Mono は実行できない文書を既定のプログラムに渡さないため, Unix では xdg-open に開かせる
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + filelistDir + "\\" + this.fileName + "\"");
+            else
+                Process.Start(filelistDir + "\\" + this.fileName);
         }
     }
 }
