@@ -82,7 +82,7 @@ namespace BpDownloader.Commons.Request
         /// <summary>
         /// ログアウト状態にする
         /// </summary>
-        public async void Logout()
+        public void Logout()
         {
             if (BpApplication.LoginMember != null)
             {
@@ -91,7 +91,7 @@ namespace BpDownloader.Commons.Request
                 try
                 {
                     // Failures are ignored because the local login state is already cleared.
-                    await client.DeleteAsync(new Uri(BpApplication.Protocol + "://" + BpApplication.ServerName + "/pub/sessions"));
+                    Task.Run(() => client.DeleteAsync(new Uri(BpApplication.Protocol + "://" + BpApplication.ServerName + "/pub/sessions"))).Wait();
                 }
                 catch (Exception)
                 {

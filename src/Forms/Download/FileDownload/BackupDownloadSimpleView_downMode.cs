@@ -4,7 +4,6 @@ using BpDownloader.Models.Download.Job.Settings;
 using BpDownloader.Models.FileSystem.Directories;
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Windows.Forms;
 using Directory = BpDownloader.Models.FileSystem.Directories.Directory;
 using File = BpDownloader.Models.FileSystem.Files.File;
@@ -17,22 +16,16 @@ namespace BpDownloader.Forms.Download.FileDownload
     /// </summary>
     public partial class BackupDownloadSimpleView_downMode : Form, IFileDownloadSimpleView
     {
-        private Directory directory;
-
-        private Team team;
+        private FileDownloadPresenter presenter;
 
         public BackupDownloadSimpleView_downMode(Directory dir, File file)
         {
             this.InitializeComponent();
 
             this.MessageService = new MessageBoxService();
-            this.directory = dir;
-            this.team = dir.GetTeam();
-
-            this.TeamName = this.team == null ? "" : this.team.ViewName;
             this.SelectedDirectoryName = dir.GetViewPath();
-            // Starts from the last saved location; OK writes back here only after validation.
-            this.CurrentPath = Commons.Settings.GetProperty("User", "LocationPath");
+            // チーム名とダウンロード先はプレゼンターが設定します
+            this.presenter = new FileDownloadPresenter(this, dir);
         }
 
         #region プロパティ
@@ -146,29 +139,7 @@ namespace BpDownloader.Forms.Download.FileDownload
          */
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            // Relative or empty paths are rejected so that an ambiguous location is never saved.
-            if (!Path.IsPathRooted(this.CurrentPath))
-            {
-                this.ShowInvalidPath();
-                return;
-            }
-
-            var settings = new FileSettings();
-            settings.Team = this.team;
-            settings.DownloadDirectories.Add(this.directory);
-            settings.CreatesInspectionFile = this.CreatesInspectionFile;
-            settings.UsesSystemDate = this.UsesSystemDate;
-
-            List<ErrorMessage> messages = settings.Validate();
-            if (messages.Count != 0)
-            {
-                this.OpenValidateView(messages);
-                return;
-            }
-
-            Commons.Settings.SetProperty("User", "LocationPath", this.CurrentPath);
-            this.Settings = settings;
-            this.DialogResult = DialogResult.OK;
+            this.presenter.Download();
         }
 
         #endregion
