@@ -122,12 +122,12 @@ namespace BpDownloader.Tests
             public override void SyncTeamData(Team team, ICommandLine icmd) { }
         }
 
-        private static T Find<T>(Control parent, string name) where T : Control
+        internal static T Find<T>(Control parent, string name) where T : Control
         {
             return (T)parent.Controls.Find(name, true)[0];
         }
 
-        private static string Resource(string name)
+        internal static string Resource(string name)
         {
             return new ResourceManager("BpDownloader.Properties.Resources", typeof(BpApplication).Assembly).GetString(name);
         }
@@ -152,7 +152,7 @@ namespace BpDownloader.Tests
         /// <summary>
         /// 条件を満たすまで画面のスレッドのメッセージを処理します (プログラムのメッセージループの代わり)。
         /// </summary>
-        private static void PumpUntil(Func<bool> done)
+        internal static void PumpUntil(Func<bool> done)
         {
             var watch = Stopwatch.StartNew();
             while (!done())
@@ -175,7 +175,7 @@ namespace BpDownloader.Tests
         /// <summary>
         /// 画面のスレッドの同期コンテキストを入れて動かします。画面の await の続きはこのスレッドで Pump が実行します。
         /// </summary>
-        private static void OnUiThread(Action test)
+        internal static void OnUiThread(Action test)
         {
             SynchronizationContext old = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
@@ -341,7 +341,7 @@ namespace BpDownloader.Tests
         /// <summary>
         /// ログイン中のクッキーでサーバーからファイルの中身を取ります。
         /// </summary>
-        private static byte[] ServerBytes(string teamAndResource)
+        internal static byte[] ServerBytes(string teamAndResource)
         {
             var client = new HttpClient(new HttpClientHandler { CookieContainer = BpApplication.CookieContainer });
             return Block(() => client.GetByteArrayAsync(new Uri(ServerUri, "auth/downloader/download?" + teamAndResource)));

@@ -462,6 +462,12 @@ namespace BpDownloader.Forms.Main
                 {
                     CheckDownloadable();
                 }
+                //中止 : 中断データを破棄する
+                else if (restartView.DialogResult == DialogResult.No)
+                {
+                    SuspendFileManager.Delete();
+                    CheckDownloadable();
+                }
             }
             catch (HttpRequestException e)
             {
