@@ -1,9 +1,10 @@
-using BpDownloader.Commons;
+﻿using BpDownloader.Commons;
 using BpDownloader.Models.Download;
 using BpDownloader.Models.Download.Job.Settings;
 using BpDownloader.Models.FileSystem.Directories;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Directory = BpDownloader.Models.FileSystem.Directories.Directory;
 
@@ -44,7 +45,12 @@ namespace BpDownloader.Forms.Download.FileDownload
             settings.Team = this.team;
             if (this.directory != null)
             {
-                settings.DownloadDirectories.Add(this.directory);
+                // 選択したディレクトリと配下のすべてのディレクトリをダウンロードします (チーム自体は含めません)
+                if (!(this.directory is Team))
+                {
+                    settings.DownloadDirectories.Add(this.directory);
+                }
+                settings.DownloadDirectories.AddRange(this.directory.GetChildrenRecursive().OfType<Directory>());
             }
             settings.CreatesInspectionFile = view.CreatesInspectionFile;
             settings.UsesSystemDate = view.UsesSystemDate;
