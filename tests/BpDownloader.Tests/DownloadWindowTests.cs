@@ -308,7 +308,7 @@ namespace BpDownloader.Tests
         #region 3. フォルダを選ぶ
 
         [Fact]
-        public void Browser_SelectingFolder_ListsItsChildrenSortedWithIcons_AndEmptyShowsLabel()
+        public void Browser_SelectingFolder_ListsItsChildrenSortedWithIcons_AndEmptyOrFailedTeamShowsLabel()
         {
             Team team = Block(() => JobManagerTests.LoginAndBuildTeam(10));
             Team empty = Block(() => JobManagerTests.LoginAndBuildTeam(30));
@@ -326,6 +326,12 @@ namespace BpDownloader.Tests
                 browser.Directory = empty;
                 Assert.Empty(list.Items);
                 Assert.Equal(Resource("ListViewInfoEmpty"), label.Text);
+
+                // サーバーが知らないチームはフォルダを取れず (404), 「取得に失敗」の表示になります。
+                var unknown = new Team(99999);
+                Assert.Throws<AggregateException>(() => Block(async () => { await unknown.CreateTeamFolder(new HttpResourceRequest()); return 0; }));
+                browser.Directory = unknown;
+                Assert.Equal(Resource("ListViewRequestFailed"), label.Text);
             }
         }
 
@@ -454,12 +460,12 @@ namespace BpDownloader.Tests
         /// </summary>
         [Theory]
         [InlineData(false, ActionResultKind.NOT_FOUND, 1)]
-        [InlineData(true, ActionResultKind.CONNECT_FAILURE, 2)]
+        [InlineData(true, ActionResultKind.CONNECT_FAILURE, 3)]
         public void Download_Failure_MapsStatusAndRetriesOnlyConnectionFailures(bool unreachable, ActionResultKind expected, int attempts)
         {
             Login();
             string retryCount = Settings.GetProperty("Download", "RetryCount");
-            Settings.SetProperty("Download", "RetryCount", "2");
+            Settings.SetProperty("Download", "RetryCount", "3");
             try
             {
                 string path = TestEnvironment.NewTempDirectory();

@@ -236,7 +236,7 @@ namespace BpDownloader.Tests
 
         private static string SavedPath(string path, File file)
         {
-            return Path.Combine(path, TeamName, "1", "計画書", file.Name);
+            return Path.Combine(path, file.GetPath());
         }
 
         private static void AssertSavedWithServersBytes(string path, IEnumerable<File> files)
@@ -250,12 +250,13 @@ namespace BpDownloader.Tests
         #region 1-3. バックアップ・入出検査・電子納品のダウンロード
 
         [Fact]
-        public void Backup_SelectedFolder_SavesItsFilesAndDeletesTheSuspendFileWrittenBeforeTheJob()
+        public void Backup_SelectedTeam_SavesEveryFileBelowItAndDeletesTheSuspendFileWrittenBeforeTheJob()
         {
             WithMainView((view, answers) =>
             {
-                Folder folder = SelectPlanFolder(view.FileDirectoryTree);
-                Assert.Same(folder, view.FileDirectoryBrowser.Directory);
+                Team team = SelectPlanFolder(view.FileDirectoryTree).GetTeam();
+                Click(view.FileDirectoryTree, FindNode(Find<TreeView>(view.FileDirectoryTree, "treeView").Nodes, d => d == team));
+                Assert.Same(team, view.FileDirectoryBrowser.Directory);
                 bool suspendFileWhileDownloading = false;
                 Find<TextBox>(view.ProgressView, "textBoxFilePath").TextChanged += (sender, e) => suspendFileWhileDownloading |= SuspendFileManager.IsExistFile;
 
@@ -263,8 +264,9 @@ namespace BpDownloader.Tests
                 PumpUntil(() => answers.Messages.Contains(Resource("DownloadSuccess")));
 
                 Assert.Equal(new[] { "LoginView", "FileDownloadView", "MessageBoxForm" }, answers.Shown);
-                Assert.Equal(3, folder.GetChildrenFiles().Count);
-                AssertSavedWithServersBytes(answers.DownloadPath, folder.GetChildrenFiles());
+                // キャビネットの入れ子のフォルダとワークフローの登録単位まで, チームの配下のファイルをすべて保存します。
+                Assert.True(System.IO.File.Exists(Path.Combine(answers.DownloadPath, TeamName, "1", "計画書", "添付資料", "参考図", "detail.dwg")));
+                AssertSavedWithServersBytes(answers.DownloadPath, team.GetChildrenRecursive().OfType<File>());
                 Assert.True(suspendFileWhileDownloading);
                 Assert.False(SuspendFileManager.IsExistFile);
                 Assert.Equal(Resource("InfoDownloadCompleted"), view.StatusInfo);
@@ -285,13 +287,14 @@ namespace BpDownloader.Tests
                 Press(view, "toolStripButtonDownload");
                 PumpUntil(() => answers.Messages.Contains(Resource("DownloadSuccess")));
 
-                AssertSavedWithServersBytes(answers.DownloadPath, folder.GetChildrenFiles());
+                List<File> files = folder.GetChildrenRecursive().OfType<File>().ToList();
+                AssertSavedWithServersBytes(answers.DownloadPath, files);
                 string teamFolder = Path.Combine(answers.DownloadPath, TeamName);
                 string[] csv = System.IO.File.ReadAllLines(Path.Combine(teamFolder, "FileList.csv"), Encoding.GetEncoding("shift_jis"));
-                Assert.Equal(folder.GetChildrenFiles().Select(f => "\"" + f.ResourceId + "\"").OrderBy(s => s), csv.Skip(1).Select(row => row.Split(',')[0]).OrderBy(s => s));
+                Assert.Equal(files.Select(f => "\"" + f.ResourceId + "\"").OrderBy(s => s), csv.Skip(1).Select(row => row.Split(',')[0]).OrderBy(s => s));
                 string tool = Path.Combine(teamFolder, "書類目録作成ツール（土木工事）.xls");
                 Assert.Equal(6144, new FileInfo(tool).Length);
-                PumpUntil(() => OpenLog().Any(line => line.StartsWith("xdg-open ") && line.EndsWith("書類目録作成ツール（土木工事）.xls")));
+                PumpUntil(() => OpenLog().Contains("xdg-open " + tool));
                 Assert.False(SuspendFileManager.IsExistFile);
             });
         }
@@ -330,10 +333,10 @@ namespace BpDownloader.Tests
 
         /// <summary>
         /// 2つ目を保存して3つ目をダウンロードしている間に中断し, その間にサーバーで1つ目が更新され, 後ろのファイルが消えた後で再開します。
-        /// 変わらないファイルは飛ばし, 更新されたファイルは取り直し, 消えたファイルは未完了として知らせます。
+        /// 変わらないファイルは飛ばし, 更新されたファイルは取り直し, 消えたファイル (MISSING) は取りに行かずに完了します。
         /// </summary>
         [Fact]
-        public void SuspendThenRestart_SkipsUnchangedFilesDownloadsChangedOnesAndEndsIncompleteForRemovedOnes()
+        public void SuspendThenRestart_SkipsUnchangedFilesDownloadsChangedOnesAndCompletesWithoutRemovedOnes()
         {
             WithMainView((view, answers) =>
             {
@@ -356,14 +359,13 @@ namespace BpDownloader.Tests
                 ((List<Item>)typeof(Directory).GetField("children", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(folder)).Remove(removed);
 
                 Press(view, "toolStripButtonRestart");
-                PumpUntil(() => answers.Shown.Contains("ResultView"));
+                PumpUntil(() => answers.Messages.Contains(Resource("DownloadSuccess")));
 
                 Assert.Contains("RestartView", answers.Shown);
                 AssertSavedWithServersBytes(answers.DownloadPath, new[] { files[0], files[2] });
                 Assert.Equal("変わっていない", System.IO.File.ReadAllText(SavedPath(answers.DownloadPath, files[1])));
-                // 消えたファイル (MISSING) は取れずに未完了で知らされます。JobProgress は CREATE/LATEST/UPDATE だけを結果に数えるので,
-                // 結果画面の行にはなりません。
-                Assert.Equal(Resource("InfoDownloadInCompleted"), view.StatusInfo);
+                Assert.DoesNotContain("ResultView", answers.Shown);
+                Assert.Equal(Resource("InfoDownloadCompleted"), view.StatusInfo);
                 Assert.False(System.IO.File.Exists(SavedPath(answers.DownloadPath, removed)));
             });
         }
@@ -373,12 +375,16 @@ namespace BpDownloader.Tests
         {
             WithMainView((view, answers) =>
             {
-                SelectPlanFolder(view.FileDirectoryTree);
+                Folder folder = SelectPlanFolder(view.FileDirectoryTree);
                 PressWhen(view, "textBoxFilePath", text => text != "", "toolStripButtonAbort");
+                // ダウンロード先の直下に手で置いた同じ名前のファイルは, 中止で消えません。
+                string[] placed = folder.GetChildrenFiles().Select(f => Path.Combine(answers.DownloadPath, f.Name)).ToArray();
+                Array.ForEach(placed, file => System.IO.File.WriteAllText(file, "手で置いた"));
 
                 Press(view, "toolStripButtonDownload");
                 PumpUntil(() => answers.Messages.Contains(Resource("DownloadAbort")));
 
+                Assert.All(placed, file => Assert.True(System.IO.File.Exists(file), file));
                 Assert.Equal(Resource("ConfirmDownloadAbort"), answers.Messages[0]);
                 Assert.Equal(Resource("InfoDownloadAborted"), view.StatusInfo);
                 Assert.False(SuspendFileManager.IsExistFile);

@@ -60,8 +60,7 @@ namespace BpDownloader.Forms.Login
             // LoginView
             // 
             this.AcceptButton = this.buttonLogin;
-            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 18F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(304, 116);
             this.Controls.Add(this.labelAuthCode);
             this.Controls.Add(this.textBoxAuthCode);

@@ -124,8 +124,7 @@ namespace BpDownloader.Forms.Progress
             // 
             // ProgressView
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 18F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(484, 218);
             this.Controls.Add(this.labelStatus);
             this.Controls.Add(this.progressBar);

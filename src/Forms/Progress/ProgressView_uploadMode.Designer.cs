@@ -59,8 +59,7 @@ namespace BpDownloader.Forms.Progress
             // 
             // ProgressView_uploadMode
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 18F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(384, 110);
             this.Controls.Add(this.labelStatus);
             this.Controls.Add(this.progressBar);

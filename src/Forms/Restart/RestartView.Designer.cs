@@ -100,8 +100,7 @@ namespace BpDownloader.Forms.Restart
             // RestartView
             // 
             this.AcceptButton = this.buttonRestart;
-            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 18F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.ClientSize = new System.Drawing.Size(484, 128);
             this.Controls.Add(this.labelTeamName);
             this.Controls.Add(this.textBoxTeamName);

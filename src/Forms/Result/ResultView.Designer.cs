@@ -110,8 +110,7 @@ namespace BpDownloader.Forms.Result
             // 
             // ResultView
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 18F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.CancelButton = this.buttonClose;
             this.ClientSize = new System.Drawing.Size(784, 362);
             this.Controls.Add(this.listViewResult);

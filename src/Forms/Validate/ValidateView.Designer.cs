@@ -76,8 +76,7 @@ namespace BpDownloader.Forms.Validate
             // ValidateView
             // 
             this.AcceptButton = this.buttonClose;
-            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 18F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.CancelButton = this.buttonClose;
             this.ClientSize = new System.Drawing.Size(484, 266);
             this.Controls.Add(this.labelMessage);

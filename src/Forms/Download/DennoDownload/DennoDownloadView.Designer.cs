@@ -111,8 +111,7 @@ namespace BpDownloader.Forms.Download.DennoDownload
             // DennoDownloadView
             // 
             this.AcceptButton = this.buttonOk;
-            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 18F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(484, 154);
             this.Controls.Add(this.labelTeamName);

@@ -131,8 +131,7 @@ namespace BpDownloader.Forms.Download.FileDownload
             // FileDownloadView
             // 
             this.AcceptButton = this.buttonOk;
-            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 18F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
             this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(484, 188);
             this.Controls.Add(this.labelTeamName);

@@ -435,7 +435,7 @@ namespace BpDownloader.Models.Download.Job {
             }
             // Mono は実行できない文書を既定のプログラムに渡さないため, Unix では xdg-open に開かせる
             if (Environment.OSVersion.Platform == PlatformID.Unix)
-                Process.Start("xdg-open", "\"" + filelistDir + "\\" + this.fileName + "\"");
+                Process.Start("xdg-open", "\"" + (filelistDir + "\\" + this.fileName).Replace('\\', '/') + "\"");
             else
                 Process.Start(filelistDir + "\\" + this.fileName);
         }

@@ -174,8 +174,6 @@ namespace BpDownloader.Models.Download.Job {
             //再試行の場合は再試行回数を加算する
             if (commandResult == CommandResultKind.RETRY)
             {
-                // The retry count also rises for results that are not NEXT, not FAILED and not
-                // RETRY, at the end of this method.
                 retry++;
             }
 
@@ -214,7 +212,6 @@ namespace BpDownloader.Models.Download.Job {
                 return this.NextCommand();
             }
 
-            retry++;
             // The same command is returned to run again, without being dequeued.
             return this.commandQueue.Peek();    //現在のコマンドを返す
         }

@@ -154,9 +154,9 @@ namespace BpDownloader.Models.FileSystem.Directories
                 {
                     BpApplication.Log.Error("チームフォルダの作成に失敗しました。", e);
                     this.Status = TeamFolderStatus.Retry;
+                    this.LastError = e;
                     this.TeamFolderStructFailed.Invoke(this, e);
-                    // Rethrows with only the localized message. The original exception is logged
-                    // but is not stored in LastError on this path.
+                    // Rethrows with only the localized message.
                     throw new HttpRequestException(Properties.Resources.ServerFileDisable);
                 }
 

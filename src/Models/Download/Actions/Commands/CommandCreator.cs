@@ -9,14 +9,15 @@ namespace BpDownloader.Models.Download.Actions.Commands
     public static class CommandCreator
     {
         /// <summary>
-        /// 最新(LATEST)と対象外(IGNORE)のアクションはスキップ,それ以外はダウンロードのコマンドにします.
+        /// 最新(LATEST)と対象外(IGNORE)とサーバーから消えた(MISSING)アクションはスキップ,それ以外はダウンロードのコマンドにします.
         /// </summary>
         public static Queue<IActionCommand> CreateCommandQueue(ReceiveManager manager, AbstractJob job)
         {
             var queue = new Queue<IActionCommand>();
             foreach (AbstractAction action in job.Actions)
             {
-                if (action.VersionKind == ActionVersionKind.LATEST || action.VersionKind == ActionVersionKind.IGNORE)
+                if (action.VersionKind == ActionVersionKind.LATEST || action.VersionKind == ActionVersionKind.IGNORE
+                    || action.VersionKind == ActionVersionKind.MISSING)
                 {
                     queue.Enqueue(new SkipCommand(manager, action));
                 }

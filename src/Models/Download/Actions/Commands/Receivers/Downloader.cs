@@ -155,10 +155,8 @@ namespace BpDownloader.Models.Download.Actions.Commands.Receivers
                     var kind = ActionResultKind.OK;
                     try
                     {
+                        // Any failure makes the result CANNOT_DELETE.
                         File.Delete(progress.Action.GetDirectoryPath() + "\\" + progress.Action.GetName());
-                        // Deletes under both the download directory and the action's CurrentPath;
-                        // any failure makes the result CANNOT_DELETE.
-                        File.Delete(progress.Action.CurrentPath + "\\" + progress.Action.GetName());
                     }
                     catch (Exception)
                     {
