@@ -1,4 +1,4 @@
-﻿using BpDownloader.Commons;
+using BpDownloader.Commons;
 using BpDownloader.Models.Download;
 using BpDownloader.Models.Download.Job.Settings;
 using BpDownloader.Models.FileSystem.Directories;
