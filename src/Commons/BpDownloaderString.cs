@@ -54,8 +54,8 @@ namespace BpDownloader.Commons
         {
             // Characters Windows does not allow in file names become their full-width forms, so
             // the name still reads the same.
-            char[] srcChars = { '\\', '/', ':', '*', '?', '<', '>', '|' };
-            char[] dstChars = { '￥', '／', '：', '＊', '？', '＜', '＞', '｜' };
+            char[] srcChars = { '\\', '/', ':', '*', '?', '"', '<', '>', '|' };
+            char[] dstChars = { '￥', '／', '：', '＊', '？', '＂', '＜', '＞', '｜' };
 
             string ret = str;
             for(int i = 0; i < srcChars.Length; i++)
@@ -86,9 +86,10 @@ namespace BpDownloader.Commons
             Regex rep = new Regex("[０-９Ａ-Ｚａ-ｚ：－　]");
             ret = rep.Replace(ret, new MatchEvaluator(NarrowReplacer));
 
-            // Half-width katakana are then widened. The resource table runs last, so it sees the
-            // already normalized text.
-            rep = new Regex(@"[\uFF61-\uFF9F]");
+            // Half-width katakana are then widened, each together with a following voiced or
+            // semi-voiced sound mark, so "ｶﾞ" becomes the single "ガ". The resource table runs
+            // last, so it sees the already normalized text.
+            rep = new Regex(@"[\uFF61-\uFF9F][\uFF9E\uFF9F]?");
             ret = rep.Replace(ret, new MatchEvaluator(WideReplacer));
 
             for(int i = 0; i < kinsokuSrcChars.Count; i++)

@@ -72,14 +72,14 @@ namespace BpDownloader.UserControls
                             // Kept locally so a failure is reported for this team even if another
                             // click changes SelectedTeam during the await.
                             var team = SelectedTeam;
+                            // BeforeStructTeam is raised before the folder build and
+                            // AfterStructTeam only after it completes, both for the clicked
+                            // team. On failure FailedStructTeam gets the exception instead.
+                            BeforeStructTeam(team);
                             try
                             {
                                 await team.CreateTeamFolder(ResourceRequest);
-                                // Both events are raised only after the folder build completes. On
-                                // failure they are skipped and FailedStructTeam gets the
-                                // exception.
-                                BeforeStructTeam(SelectedTeam);
-                                AfterStructTeam(SelectedTeam);
+                                AfterStructTeam(team);
                             }
                             catch (Exception ex)
                             {

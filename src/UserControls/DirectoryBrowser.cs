@@ -191,7 +191,7 @@ namespace BpDownloader.UserControls
                 ListViewItem clickedItem = this.listView.GetItemAt(e.X, e.Y);
                 if (clickedItem != null && clickedItem.Tag is File)
                 {
-                    this.selectFile = (File)this.listView.SelectedItems[0].Tag;
+                    this.selectFile = (File)clickedItem.Tag;
                 }
             }
         }

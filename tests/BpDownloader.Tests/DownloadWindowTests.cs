@@ -238,10 +238,12 @@ namespace BpDownloader.Tests
 
         /// <summary>
         /// 間違い・空のコードは失敗のメッセージ, 上限 (server.xml の maxMissCount=3) まで間違えたコードは 403 でロックのメッセージです。
+        /// & を含むコードは & の後ろも含めてコードとして送ります。
         /// </summary>
         [Theory]
         [InlineData("wrong-code", 0, nameof(LoginView.ShowLoginFailedMessage))]
         [InlineData("", 0, nameof(LoginView.ShowLoginFailedMessage))]
+        [InlineData("demo-code&1", 0, nameof(LoginView.ShowLoginFailedMessage))]
         [InlineData("locked-code", 3, nameof(LoginView.IllegalPasswordMissCount))]
         public void Login_RejectedCode_ShowsItsMessage(string code, int missesBefore, string expected)
         {
@@ -322,6 +324,13 @@ namespace BpDownloader.Tests
                 Assert.Equal(new[] { "添付資料:1:添付資料", "施工計画書.pdf:0:施工計画書_2.pdf", "工程表.xlsx:0:工程表.xlsx", "施工計画書.pdf:0:施工計画書_1.pdf" },
                     list.Items.Cast<ListViewItem>().Select(i => i.Text + ":" + i.ImageIndex + ":" + ((Item)i.Tag).Name));
                 Assert.Equal(Resource("ListViewInfoNone"), label.Text);
+
+                // 選択のない一覧 (Ctrl を押してのクリックで選択を外した時) でも, クリックしたファイルを選びます。
+                ListViewItem clicked = list.Items[2];
+                list.SelectedItems.Clear();
+                typeof(ListView).GetMethod("OnMouseClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, clicked.Bounds.Left + 1, clicked.Bounds.Top + 1, 0) });
+                Assert.Same(clicked.Tag, browser.SelectFile);
 
                 browser.Directory = empty;
                 Assert.Empty(list.Items);
@@ -456,26 +465,34 @@ namespace BpDownloader.Tests
         }
 
         /// <summary>
-        /// 404 は NOT_FOUND で再試行せずに失敗, 接続できなければ CONNECT_FAILURE で Download/RetryCount 回試してから失敗します。
+        /// 404 は NOT_FOUND で再試行せずに失敗, 接続できない (closed) か接続しても何も送ってこない (silent, Download/Timeout で打ち切り)
+        /// なら CONNECT_FAILURE で Download/RetryCount 回試してから失敗します。
         /// </summary>
         [Theory]
-        [InlineData(false, ActionResultKind.NOT_FOUND, 1)]
-        [InlineData(true, ActionResultKind.CONNECT_FAILURE, 3)]
-        public void Download_Failure_MapsStatusAndRetriesOnlyConnectionFailures(bool unreachable, ActionResultKind expected, int attempts)
+        [InlineData("missing", ActionResultKind.NOT_FOUND, 1)]
+        [InlineData("closed", ActionResultKind.CONNECT_FAILURE, 3)]
+        [InlineData("silent", ActionResultKind.CONNECT_FAILURE, 3)]
+        public void Download_Failure_MapsStatusAndRetriesOnlyConnectionFailures(string server, ActionResultKind expected, int attempts)
         {
             Login();
             string retryCount = Settings.GetProperty("Download", "RetryCount");
+            string timeout = Settings.GetProperty("Download", "Timeout");
             Settings.SetProperty("Download", "RetryCount", "3");
+            Settings.SetProperty("Download", "Timeout", "1");
+            // 受け付けるだけで読みも答えもしない待ち受けです (silent)。
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
             try
             {
                 string path = TestEnvironment.NewTempDirectory();
-                var closed = new TcpListener(IPAddress.Loopback, 0);
-                closed.Start();
-                int closedPort = ((IPEndPoint)closed.LocalEndpoint).Port;
-                closed.Stop();
-                // 共有のサーバーを止めずに接続を失敗させるため, アドレスの利用者情報 (… @) の後ろに誰も待ち受けていないポートを置きます。
-                AbstractAction action = unreachable
-                    ? new DennoAttachedAction(path, "d", "a.pdf", "100", "@localhost:" + closedPort + "/", "2024-04-01T00:00:00", "DN1")
+                int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                if (server == "closed")
+                {
+                    listener.Stop();
+                }
+                // 共有のサーバーを止めずに接続を失敗させるため, アドレスの利用者情報 (… @) の後ろにその待ち受けのポートを置きます。
+                AbstractAction action = server != "missing"
+                    ? new DennoAttachedAction(path, "d", "a.pdf", "100", "@localhost:" + port + "/", "2024-04-01T00:00:00", "DN1")
                     : new FcFile(9999) { TeamId = 10 }.ToAction(path);
                 var receiver = new ReceiveManager();
                 int started = 0;
@@ -489,7 +506,9 @@ namespace BpDownloader.Tests
             }
             finally
             {
+                listener.Stop();
                 Settings.SetProperty("Download", "RetryCount", retryCount);
+                Settings.SetProperty("Download", "Timeout", timeout);
             }
         }
 

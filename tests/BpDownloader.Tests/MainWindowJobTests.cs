@@ -14,9 +14,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 using static BpDownloader.Tests.DownloadWindowTests;
@@ -276,6 +278,9 @@ namespace BpDownloader.Tests
             });
         }
 
+        /// <summary>
+        /// チームの名前のファイル名に使えない文字 (:) は全角にしたフォルダに保存し, 書類目録作成ツールもそこから開きます。
+        /// </summary>
         [Fact]
         public void Inspection_SelectedFolder_AlsoWritesFileListAndIndexToolAndOpensTheTool()
         {
@@ -283,13 +288,14 @@ namespace BpDownloader.Tests
             {
                 view.SelectedTab = view.InspectionDownloadTab;
                 Folder folder = SelectPlanFolder(view.InspectionDirectoryTree);
+                folder.GetTeam().Name = TeamName + ":A工区";
 
                 Press(view, "toolStripButtonDownload");
                 PumpUntil(() => answers.Messages.Contains(Resource("DownloadSuccess")));
 
                 List<File> files = folder.GetChildrenRecursive().OfType<File>().ToList();
                 AssertSavedWithServersBytes(answers.DownloadPath, files);
-                string teamFolder = Path.Combine(answers.DownloadPath, TeamName);
+                string teamFolder = Path.Combine(answers.DownloadPath, TeamName + "：A工区");
                 string[] csv = System.IO.File.ReadAllLines(Path.Combine(teamFolder, "FileList.csv"), Encoding.GetEncoding("shift_jis"));
                 Assert.Equal(files.Select(f => "\"" + f.ResourceId + "\"").OrderBy(s => s), csv.Skip(1).Select(row => row.Split(',')[0]).OrderBy(s => s));
                 string tool = Path.Combine(teamFolder, "書類目録作成ツール（土木工事）.xls");
@@ -431,6 +437,35 @@ namespace BpDownloader.Tests
                 Assert.False(System.IO.File.Exists(SavedPath(answers.DownloadPath, missing)));
                 Assert.True(SuspendFileManager.IsExistFile);
                 Assert.True(view.IsRestartDownloadEnable);
+            });
+        }
+
+        /// <summary>
+        /// 入出検査の再試行がサーバーへの問い合わせ (最初の await の後) で失敗すると, そのメッセージを出します。
+        /// </summary>
+        [Fact]
+        public void Incomplete_RetryFailingAfterItsFirstRequest_ShowsTheError()
+        {
+            WithMainView((view, answers) =>
+            {
+                view.SelectedTab = view.InspectionDownloadTab;
+                AddMissingFile(SelectPlanFolder(view.InspectionDirectoryTree));
+                answers.Retries = 1;
+                // 最後の (サーバーにない) ファイルが失敗したら, 再試行の前にサーバーのセッションを終えます。
+                Control failed = Find<Control>(view.ProgressView, "labelFailedCount");
+                failed.TextChanged += (sender, e) =>
+                {
+                    if (failed.Text == Resource("FailedDownloadCount") + " 1")
+                    {
+                        var client = new HttpClient(new HttpClientHandler { CookieContainer = BpApplication.CookieContainer });
+                        Task.Run(() => client.DeleteAsync("http://localhost:" + TestEnvironment.Server.Port + "/pub/sessions")).Wait();
+                    }
+                };
+
+                Press(view, "toolStripButtonDownload");
+                PumpUntil(() => answers.Messages.Contains("正常なレスポンスではありません。"));
+
+                Assert.Single(answers.Shown, name => name == "ResultView");
             });
         }
 

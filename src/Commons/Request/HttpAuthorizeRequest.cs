@@ -51,8 +51,8 @@ namespace BpDownloader.Commons.Request
 
             FormUrlEncodedContent content = new FormUrlEncodedContent(new Dictionary<string, string>() { });
 
-            // authCode is put into the query string without encoding.
-            Uri uri = new Uri(BpApplication.Protocol + "://" + BpApplication.ServerName + "/pub/sessions?redirect=false&authCode=" + authCode);
+            // authCode is percent-encoded, so characters such as & # + stay part of the code.
+            Uri uri = new Uri(BpApplication.Protocol + "://" + BpApplication.ServerName + "/pub/sessions?redirect=false&authCode=" + Uri.EscapeDataString(authCode));
             System.Net.Http.HttpResponseMessage response = await client.PostAsync(uri, content);
 
             // 200 means logged in and 401 means bad credentials. 403 and any other status throw.

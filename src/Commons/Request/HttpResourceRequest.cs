@@ -70,7 +70,7 @@ namespace BpDownloader.Commons.Request
         {
             // Only cookies for the default host are expired, not those for a host configured in
             // the settings.
-            var currentCookies = handler.CookieContainer.GetCookies(new Uri("https://" + PropertiesOfSystemType.DEFAULT_HOSTNAME + "*")).Cast<Cookie>().ToList();
+            var currentCookies = handler.CookieContainer.GetCookies(new Uri("https://" + PropertiesOfSystemType.DEFAULT_HOSTNAME)).Cast<Cookie>().ToList();
             currentCookies.ForEach(c => c.Expired = true);
         }
 
@@ -117,8 +117,9 @@ namespace BpDownloader.Commons.Request
 
         public async Task<DennoFileInfo> GetDennoFileFolder(int teamId, string itemId, string folderName)
         {
-            // folderName and itemId are added to the URL without encoding.
-            string url = BpApplication.Protocol + "://" + BpApplication.ServerName + "/auth/downloader/dennoFiles?tm_code=" + teamId + "&itm_code=" + itemId + "&folderName=" + folderName;
+            // folderName and itemId are percent-encoded, so characters such as & # + stay part of
+            // the value.
+            string url = BpApplication.Protocol + "://" + BpApplication.ServerName + "/auth/downloader/dennoFiles?tm_code=" + teamId + "&itm_code=" + Uri.EscapeDataString(itemId) + "&folderName=" + Uri.EscapeDataString(folderName);
             Uri uri = new Uri(url);
 
             string response = await GetResponseXmlString(uri);

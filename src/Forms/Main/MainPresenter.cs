@@ -515,7 +515,7 @@ namespace BpDownloader.Forms.Main
         /// </summary>
         /// <param name="job">ジョブ</param>
         /// <param name="result">ジョブ処理結果</param>
-        public void OpenResultView(AbstractJob job, JobResult result)
+        public async Task OpenResultView(AbstractJob job, JobResult result)
         {
             // On Retry the job is rebuilt from the saved suspend file, not from the job that just
             // ended, but it keeps that job's CurrentPath.
@@ -551,9 +551,9 @@ namespace BpDownloader.Forms.Main
                         throw new ArgumentException("無効なチームです.");
                     }
 
-                    // Start is not awaited here, so exceptions raised after its first await are
-                    // not caught by the handlers below.
-                    newJob.Start(jobManager, request.Resource);
+                    // Start is awaited, so exceptions raised after its first await also reach the
+                    // handlers below.
+                    await newJob.Start(jobManager, request.Resource);
                 }
                 catch (IOException e)
                 {

@@ -243,7 +243,7 @@ namespace BpDownloader.Forms.Main
         /// 中断ファイルから保存ジョブを取得し元の保存先を設定して、
         /// ジョブをスタートする。catchで捕まえたらログに記入。
         /// </summary>
-        public void OpenResultView(AbstractJob job, JobResult result)
+        public async Task OpenResultView(AbstractJob job, JobResult result)
         {
             // Only Retry restarts a job. The job is rebuilt from the saved suspend file rather
             // than reusing the passed job, and it keeps the passed job's target path.
@@ -258,9 +258,9 @@ namespace BpDownloader.Forms.Main
                     var teamId = BpApplication.LoginMember.Teams.IndexOf(
                         new Team(currentJob.GetSettings().Team.Id));
                     currentJob.SyncTeamData(BpApplication.LoginMember.Teams[teamId]);
-                    // Start is not awaited here, so only failures thrown synchronously reach the
+                    // Start is awaited, so failures raised after its first await also reach the
                     // catch blocks below.
-                    currentJob.Start(jobManager, request.Resource);
+                    await currentJob.Start(jobManager, request.Resource);
                 }
                 catch (System.IO.IOException ex)
                 {

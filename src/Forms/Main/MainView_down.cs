@@ -445,6 +445,7 @@ namespace BpDownloader.Forms.Main
         {
             var validateView = new ValidateView(messages);
             validateView.ShowDialog();
+            validateView.Dispose();
         }
 
         #endregion

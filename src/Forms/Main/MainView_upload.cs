@@ -161,6 +161,7 @@ namespace BpDownloader.Forms.Main
         {
             var validateView = new ValidateView(messages);
             validateView.ShowDialog();
+            validateView.Dispose();
         }
 
         public IProgressView_uploadMode OpentUploading(Models.FileSystem.Directories.Directory dir)

@@ -47,8 +47,8 @@ namespace BpDownloader.Forms.Progress
             
             try
             {
-                // Shares the lock with stopUploading, so a cancel request waits until the
-                // synchronous upload and delete have finished.
+                // stopUploading does not take this lock, so a stop request reaches the upload
+                // that is waited on below.
                 lock (syncObject)
                 {
                    
@@ -94,9 +94,9 @@ namespace BpDownloader.Forms.Progress
                     Uri url = new Uri(BpApplication.Protocol + "://" + BpApplication.ServerName + "/auth/filecabinet/files?tm_code=" + $"{dir.TeamId}" + "&itm_code=" + $"{cabinet.Id}" + "&targetFolderId=" + $"{folder.Id}")
                         ;
 
-                    // UploadFile blocks until the server responds and throws on failure, so the
-                    // local file is deleted only after a successful upload.
-                    client.UploadFile(url, "POST", filePath);
+                    // Waits until the server responds and throws on failure or on a stop
+                    // (CancelAsync), so the local file is deleted only after a successful upload.
+                    client.UploadFileTaskAsync(url, "POST", filePath).GetAwaiter().GetResult();
 
                     //filesystemがあるのでnamespaceの方が使いやすい
                     FileSystem.DeleteFile(filePath);
@@ -104,12 +104,14 @@ namespace BpDownloader.Forms.Progress
                     BpApplication.Log.Info("正常にアップロードしました。" + filePath);
                 }
             }
-            catch (UnauthorizedAccessException)
+            catch (UnauthorizedAccessException ex)
             {
+                BpApplication.Log.Error(ex.Message, ex);
                 view.formClosed();
             }
-            catch (IOException)
+            catch (IOException ex)
             {
+                BpApplication.Log.Error(ex.Message, ex);
                 view.formClosed();
             }
             catch (Exception ex)
@@ -122,12 +124,9 @@ namespace BpDownloader.Forms.Progress
         //stopボタンでのアップロードを止める処理
         public void stopUploading()
         {
-            lock (syncObject)
-            {
-                // CancelAsync affects only asynchronous operations on the client; the blocking
-                // UploadFile in Upload is not one of them.
-                client.CancelAsync();
-            }
+            // The lock is not taken: Upload holds it while it waits for the upload, which
+            // CancelAsync cancels.
+            client.CancelAsync();
         }
 
         //アップロードするフォルダ内のファイルを検索→隠しファイル以外が見つかったら
@@ -289,11 +288,11 @@ namespace BpDownloader.Forms.Progress
             view.IsMarqueeBar = progress.JobPercentage.ToValue() == 0;
 
             // DownloadFails is set to false only by the completion handler, so a progress event
-            // arriving after completion must not overwrite the finished status; the status falls
-            // back to the incomplete text and the marquee is stopped.
+            // arriving after completion must not overwrite the finished status; the status is
+            // put back to the completed text and the marquee is stopped.
             if (!view.DownloadFails)
             {
-                view.DownloadStatus = Resources.ProgressDownloadInCompleted;
+                view.DownloadStatus = Resources.ProgressDownloadCompleted;
                 view.IsMarqueeBar = false;
             }
         }

@@ -50,6 +50,7 @@ namespace BpDownloader.Forms.Resume
                 // 選択したフォルダを表示
                 view.CurrentPath = dlg.SelectedPath;
             }
+            dlg.Dispose();
         }
     }
 }

@@ -241,14 +241,15 @@ namespace BpDownloader.Models.Denno
     public class OtherComparer : IComparer<Folder>, IComparer
     {
         /// <summary>
-        /// Never returns 0, even for equal Ids, so equal Ids come out in an order that is not
-        /// fixed.
+        /// Ascending Id; equal Ids give 0.
         /// </summary>
         public int Compare(Folder x, Folder y)
         {
             if (x.Id > y.Id)
                 return 1;
-            else return -1;
+            else if (x.Id < y.Id)
+                return -1;
+            else return 0;
         }
 
         public int Compare(object x, object y)

@@ -10,15 +10,18 @@ namespace BpDownloader.Models.Denno
     public class MeetComparer : IComparer<WfEntry>, IComparer
     {
         /// <summary>
-        /// Never returns 0, even for equal Ids or for an entry compared with itself, and it reads
-        /// Id without a null check.
+        /// Ascending Id; equal Ids, as for an entry compared with itself, give 0. It reads Id
+        /// without a null check.
         /// </summary>
         public int Compare(WfEntry x, WfEntry y)
         {
             if (x.Id>y.Id) {
                 return 1;
             }
-            return -1;
+            if (x.Id<y.Id) {
+                return -1;
+            }
+            return 0;
         }
 
         /// <summary>

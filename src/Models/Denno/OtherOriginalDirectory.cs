@@ -51,13 +51,15 @@ namespace BpDownloader.Models.Denno
         }
 
         /// <summary>
-        /// Never returns 0, not even when an object is compared with itself.
+        /// Ascending Number; equal Numbers, as for an object compared with itself, give 0.
         /// </summary>
         public int CompareTo(OtherOriginalDirectory other)
         {
             if (Number > other.Number)
                 return 1;
-            else return -1;
+            else if (Number < other.Number)
+                return -1;
+            else return 0;
         }
     }
 }

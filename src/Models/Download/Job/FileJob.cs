@@ -6,6 +6,7 @@ using BpDownloader.Models.FileSystem.Files;
 using CefSharp.WinForms;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading.Tasks;
 using System.IO;
 using BpDownloader.Commons.Request;
@@ -280,8 +281,8 @@ namespace BpDownloader.Models.Download.Job {
                                 // Integer kilobytes truncated toward zero. A FileSize of 2047 is
                                 // written as 1.
                                 row.Add("\"" + ((int)(fcFile.FileSize / 1024)).ToString() + "\"");
-                                // Values are wrapped in quotes without any escaping, so a quote or
-                                // comma inside a value shifts the columns.
+                                // Values are wrapped in quotes; a quote inside a value is doubled
+                                // when the row is written, so commas and quotes keep the columns.
                                 row.Add("\"" + fcFile.FileDate.ToString() + "\"");
                                 row.Add("\"" + fcFile.Memo + "\"");
                                 row.Add("\"" + this.GetCsvFolderFormatString(fcFile.GetDirectoryPath()) + "\"");
@@ -395,7 +396,7 @@ namespace BpDownloader.Models.Download.Job {
                             }
 
                             //行書き込み
-                            sw.WriteLine(string.Join(",", row));
+                            sw.WriteLine(string.Join(",", row.Select(cell => "\"" + cell.Substring(1, cell.Length - 2).Replace("\"", "\"\"") + "\"")));
                         }
                     }
                 }
@@ -424,9 +425,9 @@ namespace BpDownloader.Models.Download.Job {
         //書類目録作成ツール実行
         private void KickExcelFileList()
         {
-            // The team name is not escaped here, unlike the folder built in CreateFileListTool, so
-            // names that need escaping look in a different folder.
-            string filelistDir = this.CurrentPath + "\\" + this.Settings.Team.Name.ToString();
+            // The team name is escaped as in CreateFileListTool, so the tool is looked up in the
+            // folder it was saved to.
+            string filelistDir = this.CurrentPath + "\\" + BpDownloaderString.EscapeSpecialChars(this.Settings.Team.Name.ToString());
             // fileName is set only in Start. A job that did not pass through that path has a null
             // or empty name, and the file check fails.
             if (System.IO.File.Exists(filelistDir + "\\" + this.fileName) == false)

@@ -220,11 +220,14 @@ namespace BpDownloader.Models.FileSystem.Directories
             }
             else
             {
-                // Never returns 0, even when compared with itself, so two folders with equal Order
-                // and equal Id are never treated as equal by sorting.
+                // Equal Order and equal Id, as for a folder compared with itself, give 0.
                 if (this.Id < other.Id)
                 {
                     return -1;
+                }
+                else if (this.Id == other.Id)
+                {
+                    return 0;
                 }
                 else
                 {

@@ -177,14 +177,18 @@ namespace BpDownloader.Models.FileSystem.Directories
             //=============================================================
             else if (this.Status == TeamFolderStatus.Structing)
             {
-                // Polls every 0.5 seconds until the other build leaves Structing. This returns
-                // without an error even when that build ends in Retry.
+                // Polls every 0.5 seconds until the other build leaves Structing. When that build
+                // ends in Retry, its error is thrown here too.
                 do
                 {
                     //0.5秒待機
                     await Task.Delay(500);
                 }
                 while (this.Status == TeamFolderStatus.Structing);
+                if (this.Status == TeamFolderStatus.Retry)
+                {
+                    throw this.LastError;
+                }
             }
         }
 
@@ -259,10 +263,14 @@ namespace BpDownloader.Models.FileSystem.Directories
 
         public int CompareTo(Team other)
         {
-            // Never returns 0, not even for the same team. This is the same rule as in Folder.
+            // Returns 0 only for the same Id. This is the same rule as in Folder.
             if (this.Id > other.Id)
             {
                 return 1;
+            }
+            else if (this.Id == other.Id)
+            {
+                return 0;
             }
             else
             {

@@ -361,6 +361,10 @@ namespace BpDownloader.Models.FileSystem.Directories
                 {
                     return 1;
                 }
+                else if (this.Id == other.Id)
+                {
+                    return 0;
+                }
                 else
                 {
                     return -1;

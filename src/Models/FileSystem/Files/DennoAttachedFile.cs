@@ -104,11 +104,14 @@ namespace BpDownloader.Models.FileSystem.Files
             }
             else
             {
-                // This never returns 0, even when the dates and Ids are equal. An item compared
-                // with itself gives -1, which some sorts do not allow.
+                // Equal dates and Ids, as for an item compared with itself, give 0.
                 if (Id > other.Id)
                 {
                     return 1;
+                }
+                else if (Id == other.Id)
+                {
+                    return 0;
                 }
                 else
                 {

@@ -248,9 +248,9 @@ namespace BpDownloader.Models.FileSystem.Files
                     this.AttachedFiles = new List<long>();
                     foreach (XmlNode item in attachedFileNodes)
                     {
-                        // Each child's text is parsed as an Int32 and then widened to long. Every
-                        // child node counts, including whitespace or comment nodes if present.
-                        this.AttachedFiles.Add(int.Parse(item.InnerText));
+                        // Each child's text is parsed as an Int64. Every child node counts,
+                        // including whitespace or comment nodes if present.
+                        this.AttachedFiles.Add(long.Parse(item.InnerText));
                     }
                 }
             }
@@ -337,6 +337,10 @@ namespace BpDownloader.Models.FileSystem.Files
                 if (this.Id < other.Id)
                 {
                     return 1;
+                }
+                else if (this.Id == other.Id)
+                {
+                    return 0;
                 }
                 else
                 {

@@ -163,6 +163,10 @@ namespace BpDownloader.Models.FileSystem.Files
                 {
                     return 1;
                 }
+                else if (this.Id == other.Id)
+                {
+                    return 0;
+                }
                 else
                 {
                     return -1;

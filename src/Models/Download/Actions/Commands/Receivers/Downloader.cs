@@ -47,8 +47,8 @@ namespace BpDownloader.Models.Download.Actions.Commands.Receivers
             // The interval is fixed here; a settings change after construction does not reach this
             // instance.
             KeepAliveTimer = new System.Timers.Timer(KEEP_ALIVE_TIMEOUT * 1000);
-            // One-shot: fires once after the interval with no progress, and is re-armed only by
-            // ClientProgressChanged.
+            // One-shot: fires once after the interval with no progress, and is re-armed by
+            // Download and ClientProgressChanged.
             KeepAliveTimer.AutoReset = false;
             KeepAliveTimer.Stop();
             KeepAliveTimer.Elapsed += Timeouted;
@@ -78,11 +78,16 @@ namespace BpDownloader.Models.Download.Actions.Commands.Receivers
                 // missing directory.
                 Directory.CreateDirectory(action.GetDirectoryPath());
 
-                // Headers.Add runs on every call against the same client.
-                client.Headers.Add("User-Agent", BpApplication.UserAgent);
+                // Set replaces the value, so repeated calls on the same client keep one User-Agent.
+                client.Headers.Set("User-Agent", BpApplication.UserAgent);
                 // The progress object rides as UserState, so both client callbacks can recover the
                 // action from it.
                 client.DownloadFileAsync(uri, action.GetDirectoryPath() + "\\" + action.GetName(), progress);
+
+                // The stall timer runs from the start, so a server that never sends data also
+                // times out; each progress event re-arms it.
+                KeepAliveTimer.Stop();
+                KeepAliveTimer.Start();
 
                 Started.Invoke(action);
             }
