@@ -593,11 +593,12 @@ namespace BpDownloader.Tests
 
         /// <summary>
         /// フォルダの最初の隠しでないファイルを選んだフォルダへ送り, サーバーが保存した時だけ手元のファイルを消します
-        /// (サーバーにないフォルダへは 404 で失敗します)。
+        /// (サーバーにないフォルダへは 404 で失敗します。答えないサーバーへのアップロードは停止で取り消されます)。
         /// </summary>
         [Theory]
         [InlineData("", true)]
         [InlineData("9999", false)]
+        [InlineData("stop", false)]
         public void Upload_PostsFirstVisibleFile_AndDeletesItOnlyWhenStored(string missingFolderId, bool stored)
         {
             string folder = TestEnvironment.NewTempDirectory();
