@@ -143,7 +143,7 @@ namespace BpDownloader.Commons.Request
         /// </summary>
         public async Task GetIndexTool(int teamId, DennoItem dennoItem, string filePath, string filelistXlsName)
         {
-            string url = BpApplication.Protocol + "://" + BpApplication.ServerName + "/auth/denno/indexTools?tm_code=" + teamId + "&itm_code=" + dennoItem.ItemCode;
+            string url = BpApplication.Protocol + "://" + BpApplication.ServerName + "/auth/denno/indexTools?tm_code=" + teamId + "&itm_code=" + Uri.EscapeDataString(dennoItem.ItemCode);
             Uri uri = new Uri(url);
 
             await GetResponseStream(uri, ResolveLocalPath(filePath, filelistXlsName + "（" + dennoItem.DennoMaster.MasterName + "）.xls"));
