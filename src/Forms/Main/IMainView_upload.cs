@@ -25,10 +25,9 @@ namespace BpDownloader.Forms.Main
         void ShowMessage(string message, string subTitle, MessageBoxIcon icon);
         ILoginView OpenLoginView(IRequest request);
         /// <summary>
-        /// Opens the upload progress view for the given directory; the method name is kept as
-        /// declared.
+        /// Opens the upload progress view for the given directory.
         /// </summary>
-        IProgressView_uploadMode OpentUploading(Directory dir);
+        IProgressView_uploadMode OpenUploading(Directory dir);
         void OpenValidateView(List<ErrorMessage> messages);
     }
 }

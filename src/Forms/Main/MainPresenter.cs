@@ -218,10 +218,8 @@ namespace BpDownloader.Forms.Main
         /// </summary>
         public async Task OpenBackupDownloadView()
         {
-            Models.FileSystem.Directories.Directory _selectedDirectory = view.FileDirectoryTree.SelectedDirectory;
-
             //キャンセルを押した場合、処理を抜ける
-            IFileDownloadView downloadView = view.OpenBackupDownloadView(_selectedDirectory);
+            IFileDownloadView downloadView = view.OpenBackupDownloadView(view.FileDirectoryTree.SelectedDirectory);
             if (downloadView.DialogResult == DialogResult.OK)
             {
                 try
@@ -267,10 +265,8 @@ namespace BpDownloader.Forms.Main
         /// </summary>
         public async Task OpenInspectionDownloadView()
         {
-            Models.FileSystem.Directories.Directory _selectedDirectory = view.InspectionDirectoryTree.SelectedDirectory;
-
             //キャンセルを押した場合、処理を抜ける
-            IFileDownloadView downloadView = view.OpenInspectionDownloadView(_selectedDirectory);
+            IFileDownloadView downloadView = view.OpenInspectionDownloadView(view.InspectionDirectoryTree.SelectedDirectory);
             if (downloadView.DialogResult == DialogResult.OK)
             {
                 try
@@ -313,10 +309,8 @@ namespace BpDownloader.Forms.Main
         /// </summary>
         public async Task OpenDennoDownloadView()
         {
-            Team _selectedTeam = view.DennoTeamTree.SelectedTeam;
-
             //キャンセルを押した場合、処理を抜ける
-            IDennoDownloadView downloadView = view.OpenDennoDownloadView(_selectedTeam);
+            IDennoDownloadView downloadView = view.OpenDennoDownloadView(view.DennoTeamTree.SelectedTeam);
             if (downloadView.DialogResult == DialogResult.OK)
             {
                 try
@@ -390,12 +384,10 @@ namespace BpDownloader.Forms.Main
         {
             try
             {
-                SuspendFile _suspendFile = SuspendFileManager.Load();
-
                 // The resumed job comes from the saved suspend file, not from the job that was
                 // running. Its actions have their paths rewritten to the folder chosen in the
                 // restart view before anything else runs.
-                AbstractJob job = _suspendFile.Job;
+                AbstractJob job = SuspendFileManager.Load().Job;
                 IRestartView restartView = view.OpenRestartView(job);
 
                 if (restartView.DialogResult == DialogResult.Yes)
@@ -441,11 +433,10 @@ namespace BpDownloader.Forms.Main
                     }
 
                     //設定情報の検証
-                    List<ErrorMessage> errorMessages = new List<ErrorMessage>();
                     // The settings are validated only after the team data has been synced, so the
                     // check sees the current server state. If any errors come back, the job is not
                     // started and the suspend file is left as it was.
-                    errorMessages = job.GetSettings().Validate();
+                    List<ErrorMessage> errorMessages = job.GetSettings().Validate();
                     if (errorMessages.Count == 0)
                     {
                         //レジューム用情報の保存
@@ -523,10 +514,8 @@ namespace BpDownloader.Forms.Main
             {
                 try
                 {
-                    SuspendFile _suspendFile = SuspendFileManager.Load();
-
                     //jobの更新
-                    AbstractJob newJob = _suspendFile.Job;
+                    AbstractJob newJob = SuspendFileManager.Load().Job;
                     newJob.CurrentPath = job.CurrentPath;
 
                     //再開時のTeam情報の取得

@@ -254,10 +254,9 @@ namespace BpDownloader.Forms.Main
                     AbstractJob currentJob = SuspendFileManager.Load().Job;
                     currentJob.CurrentPath = job.CurrentPath;
               
-                    var actions = new List<AbstractAction>();
-                    var teamId = BpApplication.LoginMember.Teams.IndexOf(
+                    var teamIndex = BpApplication.LoginMember.Teams.IndexOf(
                         new Team(currentJob.GetSettings().Team.Id));
-                    currentJob.SyncTeamData(BpApplication.LoginMember.Teams[teamId]);
+                    currentJob.SyncTeamData(BpApplication.LoginMember.Teams[teamIndex]);
                     // Start is awaited, so failures raised after its first await also reach the
                     // catch blocks below.
                     await currentJob.Start(jobManager, request.Resource);

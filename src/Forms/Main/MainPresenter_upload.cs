@@ -26,9 +26,8 @@ namespace BpDownloader.Forms.Main
         {
             this.request = request;
             this.view = view;
-            // The field name is kept as declared. It is only stored here and never read in this
-            // class.
-            jobUplaod = jobUpload;
+            // It is only stored here and never read in this class.
+            this.jobUpload = jobUpload;
             
             ViewReset();
         }
@@ -43,7 +42,7 @@ namespace BpDownloader.Forms.Main
         /// </summary>
         private IMainView_upload view;
 
-        private ProgressPresenter_uploadMode jobUplaod;
+        private ProgressPresenter_uploadMode jobUpload;
 
         /// <summary>
         /// Viewのプロパティを初期化する。
@@ -145,8 +144,7 @@ namespace BpDownloader.Forms.Main
         /// </summary>
         public void OpenUploadView()
         {
-            Directory selectDirectory = view.FileDirectoryTree.SelectedDirectory;           
-            view.OpentUploading(selectDirectory);
+            view.OpenUploading(view.FileDirectoryTree.SelectedDirectory);
             // The process ends right after the modal upload view returns. Nothing placed after
             // Exit would run.
             Logout();
@@ -162,11 +160,11 @@ namespace BpDownloader.Forms.Main
         {
             // Only the top level is read, with no subfolders. A missing or unreadable dir throws
             // from here.
-            string[] dirs = System.IO.Directory.GetFiles(dir);   // ディレクトリ内のファイルをすべて取得
+            string[] files = System.IO.Directory.GetFiles(dir);   // ディレクトリ内のファイルをすべて取得
 
-            if (dirs.Length > 0)
+            if (files.Length > 0)
             {   // ディレクトリ内にファイルが存在する場合
-                foreach (string file in dirs)
+                foreach (string file in files)
                 {
                     bool hidden = (System.IO.File.GetAttributes(file) & System.IO.FileAttributes.Hidden) == System.IO.FileAttributes.Hidden;
                     

@@ -36,11 +36,11 @@ namespace BpDownloader.Forms.Main
             InitializeComponent();
 
             Text = PropertiesOfSystemType.SystemName + " Ver" + BpApplication.Version;
-            var progressView = new ProgressPresenter_uploadMode(ProgressView);
+            var progressPresenter = new ProgressPresenter_uploadMode(ProgressView);
             var request = new Request(new HttpAuthorizeRequest(), new HttpResourceRequest());
 
             // Built before the argument check because FolderSearch is needed to resolve the path.
-            presenter = new MainPresenter_upload(request, progressView, this);
+            presenter = new MainPresenter_upload(request, progressPresenter, this);
 
             //commandlineにパスが与えられていなかった場合は落とす
             if (Environment.GetCommandLineArgs().Length < 3 || !File.Exists(presenter.FolderSearch(Path.GetFullPath(Environment.GetCommandLineArgs()[2]))))
@@ -164,7 +164,7 @@ namespace BpDownloader.Forms.Main
             validateView.Dispose();
         }
 
-        public IProgressView_uploadMode OpentUploading(Models.FileSystem.Directories.Directory dir)
+        public IProgressView_uploadMode OpenUploading(Models.FileSystem.Directories.Directory dir)
         {
             var progressForm = new ProgressView_uploadMode(presenter,dir)
             {
