@@ -23,9 +23,9 @@ namespace UploadHarness
         {
             public bool IsActive { get { return true; } }
 
-            public void formClosed()
+            public void CloseForm()
             {
-                Console.WriteLine("formClosed");
+                Console.WriteLine("CloseForm");
             }
         }
 

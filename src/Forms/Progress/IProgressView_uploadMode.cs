@@ -7,6 +7,6 @@ namespace BpDownloader.Forms.Progress
     {
         bool IsActive { get;}
 
-        void formClosed ();
+        void CloseForm ();
     }
 }

@@ -108,17 +108,17 @@ namespace BpDownloader.Forms.Progress
             catch (UnauthorizedAccessException ex)
             {
                 BpApplication.Log.Error(ex.Message, ex);
-                view.formClosed();
+                view.CloseForm();
             }
             catch (IOException ex)
             {
                 BpApplication.Log.Error(ex.Message, ex);
-                view.formClosed();
+                view.CloseForm();
             }
             catch (Exception ex)
             {
                 BpApplication.Log.Error(ex.Message, ex);
-                view.formClosed();
+                view.CloseForm();
             }
         }
 
@@ -136,11 +136,11 @@ namespace BpDownloader.Forms.Progress
         {
             // GetFiles is not recursive and its order is not defined, so which visible file is
             // chosen may vary between runs.
-            string[] fileDir = System.IO.Directory.GetFiles(dir);
+            string[] files = System.IO.Directory.GetFiles(dir);
 
-            if (fileDir.Length != 0)
+            if (files.Length != 0)
             {
-                foreach (string file in fileDir)
+                foreach (string file in files)
                 {
                     if (((System.IO.File.GetAttributes(file) & FileAttributes.Hidden) != FileAttributes.Hidden))
                     {

@@ -34,11 +34,11 @@ namespace BpDownloader.Forms.Progress
         /*
          * フォームを閉じます。アップロード中のスレッドからも呼ばれます
          */
-        public void formClosed()
+        public void CloseForm()
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Action(this.formClosed));
+                this.BeginInvoke(new Action(this.CloseForm));
                 return;
             }
             if (this.Visible)
@@ -57,7 +57,7 @@ namespace BpDownloader.Forms.Progress
             // The upload blocks until the server answers, so it runs off the UI thread to keep
             // this window drawn and the stop button clickable.
             await Task.Run(() => this.presenter.Upload(this.directory));
-            this.formClosed();
+            this.CloseForm();
         }
 
         /*

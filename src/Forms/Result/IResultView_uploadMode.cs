@@ -9,6 +9,6 @@ namespace BpDownloader.Forms.Result
     {			
         DialogResult DialogResult { get; set; }
         void AddResultRow(string filePath, string fileName, string reason, string solution);
-        void ShowException(string e);
+        void ShowException(string message);
     }
 }

@@ -26,7 +26,7 @@ namespace BpDownloader.Forms.Result
                 // separator added here, so GetDirectoryPath is expected to end with one.
                 view.AddResultRow(result.Resource.GetDirectoryPath() + result.Resource.GetName(),
                                   result.Resource.GetViewName(),
-                                  ConvertFaildReason(result.Result),
+                                  ConvertFailedReason(result.Result),
                                   GetSolution(result.Result));
             }
         }
@@ -35,7 +35,7 @@ namespace BpDownloader.Forms.Result
         /// Maps a result kind to the failure text shown in the row. OK gives an empty string, and
         /// any kind not listed falls through to the unknown-error text.
         /// </summary>
-        private string ConvertFaildReason(ActionResultKind reason)
+        private string ConvertFailedReason(ActionResultKind reason)
         {
             if (reason == ActionResultKind.OK)
             {
@@ -61,7 +61,7 @@ namespace BpDownloader.Forms.Result
         }
 
         /// <summary>
-        /// Mirrors ConvertFaildReason kind for kind, so a new result kind must be added to both
+        /// Mirrors ConvertFailedReason kind for kind, so a new result kind must be added to both
         /// methods or it shows the unknown texts.
         /// </summary>
         private string GetSolution(ActionResultKind reason)

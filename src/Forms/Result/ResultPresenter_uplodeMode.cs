@@ -32,7 +32,7 @@ namespace BpDownloader.Forms.Result
                 (
                     result.Resource.GetDirectoryPath() + result.Resource.GetName(),
                     result.Resource.GetViewName(),
-                    ConvertFaildReason(result.Result),
+                    ConvertFailedReason(result.Result),
                     GetSolution(result.Result)
                 );
             }
@@ -41,7 +41,7 @@ namespace BpDownloader.Forms.Result
         /// <summary>
         /// 失敗理由文字列取得
         /// </summary>
-        private string ConvertFaildReason(ActionResultKind reason)
+        private string ConvertFailedReason(ActionResultKind reason)
         {
             // Success yields an empty reason so successful rows show no error text.
             if (reason == ActionResultKind.OK)
@@ -79,7 +79,7 @@ namespace BpDownloader.Forms.Result
         /// </summary>
         private string GetSolution(ActionResultKind reason)
         {
-            // The branches mirror ConvertFaildReason so each row's reason and remedy describe the
+            // The branches mirror ConvertFailedReason so each row's reason and remedy describe the
             // same kind.
             if (reason == ActionResultKind.OK)
             {

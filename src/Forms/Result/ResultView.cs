@@ -33,9 +33,9 @@ namespace BpDownloader.Forms.Result
         /*
          * 例外のメッセージを表示します
          */
-        public void ShowException(string e)
+        public void ShowException(string message)
         {
-            System.Windows.Forms.MessageBox.Show(e, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            System.Windows.Forms.MessageBox.Show(message, "エラー", MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         #endregion
