@@ -35,8 +35,7 @@ namespace BpDownloader.Models.Download.Job
             //===================================
             if (Actions.Count() == 0)
             {
-                HttpResourceRequest httpResourcerequest = new HttpResourceRequest();
-                await CreateActions(httpResourcerequest);
+                await CreateActions(new HttpResourceRequest());
 
                 //一時ファイルの初期書き込み
                 SuspendFileManager.Save(new SuspendFile(this));
@@ -48,12 +47,12 @@ namespace BpDownloader.Models.Download.Job
         public async Task<List<AbstractAction>> CreateActions(HttpResourceRequest httpResourcerequest)
         {
 
-            var m = await httpResourcerequest.GetDennoFolder(Settings.Team.Id);
+            var itemInfo = await httpResourcerequest.GetDennoFolder(Settings.Team.Id);
             var list = new List<Models.DennoTeamSettings.DennoFileInfo>();
-            foreach (var i in m.DennoItem)
+            foreach (var item in itemInfo.DennoItem)
             {
                 // Every archive item goes under <CurrentPath>\<team name>\<item name>\DISK01.
-                var folderName = CurrentPath + "\\" + this.Settings.Team.Name.ToString() + "\\" + i.ItemName.ToString() + "\\" + "DISK01";
+                var folderName = CurrentPath + "\\" + this.Settings.Team.Name.ToString() + "\\" + item.ItemName.ToString() + "\\" + "DISK01";
                 // Skips any item whose name would resolve outside CurrentPath, for example a name
                 // containing "..".
                 if (!IsInsideFolder(CurrentPath + "\\", folderName))
@@ -61,17 +60,17 @@ namespace BpDownloader.Models.Download.Job
                     continue;
                 }
                
-                CreateFolder(folderName, i.DennoMaster.Menus);
+                CreateFolder(folderName, item.DennoMaster.Menus);
 
-                foreach(var f in i.Folder)
+                foreach(var folder in item.Folder)
                 {
-                    var r = await httpResourcerequest.GetDennoFileFolder(Settings.Team.Id, i.ItemCode, f.FolderName);
-                    var d = new Models.Denno.DennoDownloadFile(folderName, r.Files);
+                    var fileInfo = await httpResourcerequest.GetDennoFileFolder(Settings.Team.Id, item.ItemCode, folder.FolderName);
+                    var downloadFile = new Models.Denno.DennoDownloadFile(folderName, fileInfo.Files);
                     // list is filled here but not read afterwards.
-                    list.Add(r);
+                    list.Add(fileInfo);
                     // Actions are collected in SuspendActions first. Actions is then copied from
                     // it, so both start with the same action objects.
-                    this.SuspendActions.AddRange(d.CreateActionList());
+                    this.SuspendActions.AddRange(downloadFile.CreateActionList());
                 }
             }
 
@@ -134,20 +133,20 @@ namespace BpDownloader.Models.Download.Job
         {
             var syncResources = new List<AbstractAction>();
 
-            var m = await httpResourcerequest.GetDennoFolder(team.Id);
-            foreach (var i in m.DennoItem)
+            var itemInfo = await httpResourcerequest.GetDennoFolder(team.Id);
+            foreach (var item in itemInfo.DennoItem)
             {
-                var folderName = CurrentPath + "\\" + team.Name.ToString() + "\\" + i.ItemName.ToString() + "\\" + "DISK01";
+                var folderName = CurrentPath + "\\" + team.Name.ToString() + "\\" + item.ItemName.ToString() + "\\" + "DISK01";
                 if (!IsInsideFolder(CurrentPath + "\\", folderName))
                 {
                     continue;
                 }
 
-                foreach (var f in i.Folder)
+                foreach (var folder in item.Folder)
                 {
-                    var r = await httpResourcerequest.GetDennoFileFolder(team.Id, i.ItemCode, f.FolderName);
-                    var d = new Models.Denno.DennoDownloadFile(folderName, r.Files);
-                    syncResources.AddRange(d.CreateActionList());
+                    var fileInfo = await httpResourcerequest.GetDennoFileFolder(team.Id, item.ItemCode, folder.FolderName);
+                    var downloadFile = new Models.Denno.DennoDownloadFile(folderName, fileInfo.Files);
+                    syncResources.AddRange(downloadFile.CreateActionList());
                 }
             }
             // Compares with the saved actions. Archive files that are not in the saved list are

@@ -34,8 +34,7 @@ namespace BpDownloader.Models.Download.Job {
         {
             get
             {
-                string FILELIST_XLS_NAME = "書類目録作成ツール";
-                return FILELIST_XLS_NAME;
+                return "書類目録作成ツール";
             }
         }
 
@@ -413,9 +412,9 @@ namespace BpDownloader.Models.Download.Job {
         private string GetCsvFolderFormatString(string path)
         {
             //ルートを区切る
-            var l = path.IndexOf('\\');
-            if (l != -1)
-                path = path.Substring(l + 1);
+            var separatorIndex = path.IndexOf('\\');
+            if (separatorIndex != -1)
+                path = path.Substring(separatorIndex + 1);
             else
                 throw new ArgumentException("正しいパスではありません.");
             //区切り文字をスラッシュに変換

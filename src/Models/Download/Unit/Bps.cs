@@ -61,19 +61,19 @@ namespace BpDownloader.Models.Download.Unit
             //1Mb未満
             else if (value < 1024 * 1024)
             {
-                double kb = (double)value / 1024;
+                double kb = value / 1024;
                 str = kb.ToString("F2") + " KBps";
             }
             //1Gb未満
             else if (value < 1024 * 1024 * 1024)
             {
-                double mb = (double)value / (1024 * 1024);
+                double mb = value / (1024 * 1024);
                 str = mb.ToString("F2") + " MBps";
             }
             //1Gb以上
             else
             {
-                double gb = (double)value / (1024 * 1024 * 1024);
+                double gb = value / (1024 * 1024 * 1024);
                 str = gb.ToString("F2") + " GBps";
             }
             return str;

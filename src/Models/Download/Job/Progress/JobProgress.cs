@@ -49,15 +49,15 @@ namespace BpDownloader.Models.Download.Job.Progress {
 			this.BytePerSecond = new Bps();
 			this.EstimationSecond = new EstimationSecond();
 			this.JobResult = new JobResult(job);
-			long l = 0;
-			foreach(AbstractAction ar in job.Actions) {
+			long totalByteSize = 0;
+			foreach(AbstractAction action in job.Actions) {
 				// Only CREATE, LATEST and UPDATE actions count toward the total bytes; the same
 				// filter is used in JobResult and in CompleteUpdate.
-				if ((ar.VersionKind == ActionVersionKind.CREATE) || (ar.VersionKind == ActionVersionKind.LATEST) || (ar.VersionKind == ActionVersionKind.UPDATE)) {
-					l += ar.GetByteSize();
+				if ((action.VersionKind == ActionVersionKind.CREATE) || (action.VersionKind == ActionVersionKind.LATEST) || (action.VersionKind == ActionVersionKind.UPDATE)) {
+					totalByteSize += action.GetByteSize();
 				}
 			}
-			this.JobPercentage = new BytePercentage(l);
+			this.JobPercentage = new BytePercentage(totalByteSize);
 			this.CurrentResource = null;
 		}
 
