@@ -25,7 +25,7 @@ namespace BpDownloader.UserControls
 
         private Team team;
         /// <summary>
-        /// Only a team in Structed status refreshes the name box. UnStruct or Structing leave the
+        /// Only a team in Structed status refreshes the name box. None or Structing leave the
         /// previous display. The menu HTML is not rebuilt here, only on Load or by a call to
         /// CreateDennoHtml.
         /// </summary>

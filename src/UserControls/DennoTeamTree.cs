@@ -88,7 +88,7 @@ namespace BpDownloader.UserControls
                         }
 
                         // Raised after the build attempt, whether it succeeded or failed.
-                        NodeLabelMouseClick((object)this, e);
+                        NodeLabelMouseClick(this, e);
                     }
                 }
             }

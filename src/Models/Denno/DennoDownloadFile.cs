@@ -49,8 +49,7 @@ namespace BpDownloader.Models.Denno
             // Creates one action per listed file; folders get no action of their own.
             foreach (var file in DennoFcFiles)
             {
-                var item = new DennoAttachedFile();
-                attached_action_list.Add(item.ToAction(this.CurrentPath, file.Folder, file.Name, file.FileSize, file.Uri, file.DateTime, file.ResoureceId));
+                attached_action_list.Add(new DennoAttachedFile().ToAction(this.CurrentPath, file.Folder, file.Name, file.FileSize, file.Uri, file.DateTime, file.ResoureceId));
             }
 
             // Empty input gives an empty list.

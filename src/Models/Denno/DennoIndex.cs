@@ -229,12 +229,12 @@ namespace BpDownloader.Models.Denno
 
             #region 受注者情報
 
-            XmlElement reiceiverInfo = xdoc.CreateElement("受注者情報");
+            XmlElement receiverInfo = xdoc.CreateElement("受注者情報");
 
-            reiceiverInfo.AppendChild(xdoc.CreateElement("受注者名")).InnerText = data.ContractorName;
-            reiceiverInfo.AppendChild(xdoc.CreateElement("受注者コード")).InnerText = data.ContractorCode;
+            receiverInfo.AppendChild(xdoc.CreateElement("受注者名")).InnerText = data.ContractorName;
+            receiverInfo.AppendChild(xdoc.CreateElement("受注者コード")).InnerText = data.ContractorCode;
 
-            constDataElement.AppendChild(reiceiverInfo);
+            constDataElement.AppendChild(receiverInfo);
 
                 #endregion
             // Saved before the MEET and OTHRS management files are made.

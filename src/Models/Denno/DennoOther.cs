@@ -179,7 +179,7 @@ namespace BpDownloader.Models.Denno
                     {
                         // Path and name must match the ORG folder and OT file name written to the
                         // XML for the same file.
-                        actions.Add(file.ToAction(CurrentPath, settings.Team.Name + @"\DISK01\OTHRS\" + GetOtherDirectoryName(oriDir.Number), GetOtherFileName(file, count)));
+                        actions.Add(file.ToAction(CurrentPath, settings.Team.Name + @"\" + otherFolderName + @"\" + GetOtherDirectoryName(oriDir.Number), GetOtherFileName(file, count)));
                         count++;
                     }
                 }

@@ -40,7 +40,7 @@ namespace BpDownloader.Models.FileSystem.Directories
             this.Id = int.Parse(node.Attributes["id"].Value);
             this.Order = node["order"].InnerText;
             // Unknown or missing color names fall back to yellow, the same as DEFAULT.
-            this.Color = GetFolderColoer(node["color"].InnerText);
+            this.Color = GetFolderColor(node["color"].InnerText);
             this.Name = node["name"].InnerText;
             this.ViewName = this.Name;
         }
@@ -112,7 +112,7 @@ namespace BpDownloader.Models.FileSystem.Directories
             return list;
         }
 
-        private FolderColor GetFolderColoer(string str)
+        private FolderColor GetFolderColor(string str)
         {
             if (str.Equals("DEFAULT")) return FolderColor.YELLOW;
             if (str.Equals("GREEN")) return FolderColor.GREEN;

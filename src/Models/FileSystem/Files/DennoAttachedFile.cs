@@ -145,12 +145,12 @@ namespace BpDownloader.Models.FileSystem.Files
         /// </returns>
         public override bool Equals(object obj)
         {
-            DennoAttachedFile receptionDataFile = obj as DennoAttachedFile;
-            if (receptionDataFile == null)
+            DennoAttachedFile other = obj as DennoAttachedFile;
+            if (other == null)
             {
                 return false;
             }
-            return this.Equals(receptionDataFile);
+            return this.Equals(other);
         }
 
         /// <summary>

@@ -183,7 +183,7 @@ namespace BpDownloader.Models.FileSystem.Files
         }
         
         /// <summary>
-        /// No subclass in these files overrides this overload, so it returns null for them.
+        /// Only DennoAttachedFile overrides this overload; the other files return null.
         /// </summary>
         public virtual AbstractAction ToAction(
             string currentPath,
