@@ -201,7 +201,7 @@ namespace BpDownloader.Tests
             }
         }
 
-        #region 1. ログイン
+        #region ログイン
 
         private static LoginView NewLoginView(string code)
         {
@@ -269,7 +269,7 @@ namespace BpDownloader.Tests
 
         #endregion
 
-        #region 2. 事案を開く
+        #region 事案を開く
 
         /// <summary>
         /// 事案のノードを開くと読み込み中のノードを出し, 構築後に文書・フォルダ・申請・受付単位・登録単位をアイコンの番号つきで並べます。
@@ -307,7 +307,7 @@ namespace BpDownloader.Tests
 
         #endregion
 
-        #region 3. フォルダを選ぶ
+        #region フォルダを選ぶ
 
         [Fact]
         public void Browser_SelectingFolder_ListsItsChildrenSortedWithIcons_AndEmptyOrFailedTeamShowsLabel()
@@ -346,7 +346,7 @@ namespace BpDownloader.Tests
 
         #endregion
 
-        #region 4. 1ファイルのダウンロード
+        #region 1ファイルのダウンロード
 
         private static Uri ServerUri
         {
@@ -514,7 +514,7 @@ namespace BpDownloader.Tests
 
         #endregion
 
-        #region 5. ユーザーの切り替えと終了
+        #region ユーザーの切り替えと終了
 
         private static string Session()
         {
@@ -566,7 +566,7 @@ namespace BpDownloader.Tests
 
         #endregion
 
-        #region 6. アップロード
+        #region アップロード
 
         /// <summary>
         /// アップロード画面と同じコマンドライン (upload &lt;フォルダ&gt;) で補助プログラムを動かします。

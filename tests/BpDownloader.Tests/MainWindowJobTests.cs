@@ -249,7 +249,7 @@ namespace BpDownloader.Tests
             }
         }
 
-        #region 1-3. バックアップ・入出検査・電子納品のダウンロード
+        #region バックアップ・入出検査・電子納品のダウンロード
 
         [Fact]
         public void Backup_SelectedTeam_SavesEveryFileBelowItAndDeletesTheSuspendFileWrittenBeforeTheJob()
@@ -335,7 +335,7 @@ namespace BpDownloader.Tests
 
         #endregion
 
-        #region 4-5. 中断・再開・中止, 未完了と再試行
+        #region 中断・再開・中止, 未完了と再試行
 
         /// <summary>
         /// 2つ目を保存して3つ目をダウンロードしている間に中断し, その間にサーバーで1つ目が更新され, 後ろのファイルが消えた後で再開します。
@@ -361,7 +361,7 @@ namespace BpDownloader.Tests
                 Assert.False(System.IO.File.Exists(SavedPath(answers.DownloadPath, files[2])));
                 System.IO.File.WriteAllText(SavedPath(answers.DownloadPath, files[0]), "古い版");
                 System.IO.File.WriteAllText(SavedPath(answers.DownloadPath, files[1]), "変わっていない");
-                ((FcFile)files[0]).FileDate = files[0].FileDate.AddDays(1);
+                files[0].FileDate = files[0].FileDate.AddDays(1);
                 ((List<Item>)typeof(Directory).GetField("children", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(folder)).Remove(removed);
 
                 Press(view, "toolStripButtonRestart");

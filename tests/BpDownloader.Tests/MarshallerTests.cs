@@ -12,7 +12,7 @@ using Xunit;
 namespace BpDownloader.Tests
 {
     /// <summary>
-    /// MemberMarshaller / CabinetsMarshaller / WorkflowsMarshaller のテストです (文書は SERVER_API.md 5.2 の例).
+    /// MemberMarshaller / CabinetsMarshaller / WorkflowsMarshaller のテストです (文書はサーバーの応答の例).
     /// </summary>
     public class MarshallerTests
     {

@@ -48,16 +48,16 @@ namespace BpDownloader.Tests
         public void Comparers_OrderByIdAndTreatTheSameItemAsEqual()
         {
             var date = new DateTime(2024, 4, 1);
-            Comparison<Item> item = (x, y) => x.CompareTo(y);
-            AssertSortsById(i => (Item)new FcFile(i) { FileDate = date }, item, i => ((FcFile)i).Id, true);
-            AssertSortsById(i => (Item)new WfReportFile { Id = i, FileDate = date }, item, i => ((WfReportFile)i).Id);
-            AssertSortsById(i => (Item)new WfAttachedFile { Id = i, FileDate = date }, item, i => ((WfAttachedFile)i).Id);
-            AssertSortsById(i => (Item)new Cabinet { Id = i }, item, i => ((Cabinet)i).Id);
-            AssertSortsById(i => (Item)new Folder(i) { Order = "001" }, item, i => ((Folder)i).Id);
-            AssertSortsById(i => (Item)new WfMaster { Id = i }, item, i => ((WfMaster)i).Id);
-            AssertSortsById(i => (Item)new Workflow { Id = i }, item, i => ((Workflow)i).Id);
-            AssertSortsById(i => (Item)new WfEntry { Id = i }, item, i => ((WfEntry)i).Id);
-            AssertSortsById(i => (Item)new Team(i), item, i => ((Team)i).Id);
+            Comparison<Item> compareItems = (x, y) => x.CompareTo(y);
+            AssertSortsById(i => (Item)new FcFile(i) { FileDate = date }, compareItems, i => ((FcFile)i).Id, true);
+            AssertSortsById(i => (Item)new WfReportFile { Id = i, FileDate = date }, compareItems, i => ((WfReportFile)i).Id);
+            AssertSortsById(i => (Item)new WfAttachedFile { Id = i, FileDate = date }, compareItems, i => ((WfAttachedFile)i).Id);
+            AssertSortsById(i => (Item)new Cabinet { Id = i }, compareItems, i => ((Cabinet)i).Id);
+            AssertSortsById(i => (Item)new Folder(i) { Order = "001" }, compareItems, i => ((Folder)i).Id);
+            AssertSortsById(i => (Item)new WfMaster { Id = i }, compareItems, i => ((WfMaster)i).Id);
+            AssertSortsById(i => (Item)new Workflow { Id = i }, compareItems, i => ((Workflow)i).Id);
+            AssertSortsById(i => (Item)new WfEntry { Id = i }, compareItems, i => ((WfEntry)i).Id);
+            AssertSortsById(i => (Item)new Team(i), compareItems, i => ((Team)i).Id);
             AssertSortsById(i => new Folder(i), new OtherComparer().Compare, f => f.Id);
             AssertSortsById(i => new WfEntry { Id = i }, new MeetComparer().Compare, e => e.Id);
             AssertSortsById(i => new OtherOriginalDirectory { Number = i }, (x, y) => x.CompareTo(y), d => d.Number);
