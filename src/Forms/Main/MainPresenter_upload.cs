@@ -26,7 +26,7 @@ namespace BpDownloader.Forms.Main
         {
             this.request = request;
             this.view = view;
-            // It is only stored here and never read in this class.
+            // The upload presenter is only stored here and never read in this class.
             this.jobUpload = jobUpload;
             
             ViewReset();
